@@ -432,9 +432,8 @@ public class GameManager : MonoBehaviour {
     }
     }
 
-        // Coins are saved from playerCoins plus a; the field is refreshed only by
-        // AssignValuesToLevelButtons.
-        PlayerPrefs.SetInt("Coins", playerCoins+a);
+        // The reward is added to the saved balance, which the shop may have changed since the menu.
+        PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 300)+a);
     GameOverRewardText.text = a.ToString();
 
     GameOverScreen.SetActive(true);
@@ -628,6 +627,8 @@ public class GameManager : MonoBehaviour {
 
     public void ResetGamePlayVariables()
     {
+    isAlertMeterOn = false;
+    HuntTimerFillImage.GetComponent<Animator> ().enabled = false;
     }
 
     public void Pause()
@@ -650,7 +651,7 @@ public class GameManager : MonoBehaviour {
 
     public void newRandomWindSpeed()
     {
-    // Wind stays at its last value when the level has no wind; only its animation stops.
+    // A level without wind has none, and its animation stops.
     if(_lvl.isWindActive)
     {
     // Signed speed within ±level maximum; the sign chooses the arrow sprite, negative gives sprite
@@ -671,6 +672,7 @@ public class GameManager : MonoBehaviour {
     }
     else
     {
+    windSpeed=0;
     WindSpeedText.transform.GetComponent<Animator>().enabled=false;
     }
 
@@ -678,6 +680,8 @@ public class GameManager : MonoBehaviour {
 
     public void AddScore(int Addscore,bool isBullsEye)
     {
+    AddOrMissText.text=(isBullsEye ? "Bullseye! +" : "+")+Addscore.ToString();
+      AddOrMissText.gameObject.SetActive(true);
     }
 
     void checkTargets()

@@ -50,7 +50,7 @@ public class HitableObjects : MonoBehaviour {
     /// </summary>
     public int calculateScore(float distance)
     {
-        // Distances exactly on a boundary such as 0.5 fall through to the final else and get 10.
+        // A distance exactly on a band's edge, such as 0.5, scores the inner band.
         if (distance > 0.625f)
         {
             return 10;
@@ -59,35 +59,35 @@ public class HitableObjects : MonoBehaviour {
         {
             return 20;
         }
-        else if (distance < 0.57f && distance > 0.50f)
+        else if (distance <= 0.57f && distance > 0.50f)
         {
             return 30;
         }
-        else if (distance < 0.50f && distance > 0.43f)
+        else if (distance <= 0.50f && distance > 0.43f)
         {
             return 40;
         }
-        else if (distance < 0.43f && distance > 0.37f)
+        else if (distance <= 0.43f && distance > 0.37f)
         {
             return 50;
         }
-        else if (distance < 0.37f && distance > 0.31f)
+        else if (distance <= 0.37f && distance > 0.31f)
         {
             return 60;
         }
-        else if (distance < 0.31f && distance > 0.25f)
+        else if (distance <= 0.31f && distance > 0.25f)
         {
             return 70;
         }
-        else if (distance < 0.25f && distance > 0.19f)
+        else if (distance <= 0.25f && distance > 0.19f)
         {
             return 80;
         }
-        else if (distance < 0.19f && distance > 0.15f)
+        else if (distance <= 0.19f && distance > 0.15f)
         {
             return 90;
         }
-        else if (distance < 0.15f)
+        else if (distance <= 0.15f)
         {
             return 100;
         }

@@ -199,6 +199,7 @@ public class PlayerBehavour : MonoBehaviour {
 
     void gameOver()
     {
+    _GM.GameStatus="Escaped";
     _GM.GameOver();
     }
 

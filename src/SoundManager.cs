@@ -193,6 +193,8 @@ public class SoundManager : MonoBehaviour {
 	
 	void timeScaleCallBacl(float value)
 	{
+		for(int i=0;i<ambience.Length;i++)
+			ambience[i].pitch = value;
 	}
 	
 	public void changeMusicVolume(float vol)
@@ -239,7 +241,7 @@ public class SoundManager : MonoBehaviour {
 		playerCoins = PlayerPrefs.GetInt("Coins",300);
 		PlayerPrefs.SetInt("Coins",playerCoins+1000);
 		
-		_GM.coinsMainMenu.text = playerCoins.ToString();
+		_GM.coinsMainMenu.text = (playerCoins+1000).ToString();
 		
 	}
 
@@ -267,7 +269,7 @@ public class SoundManager : MonoBehaviour {
 	
 	/// <summary>
 	/// Arrows cost index times 1500 and bows cost index times 3700. For example, arrow 2 costs 3000
-	/// and bow 3 costs 11100. The balance must be strictly greater than the price.
+	/// and bow 3 costs 11100. The balance must be at least the price.
 	/// </summary>
 	public void buyArrowOrBow(bool isArrowToBuy)
 	{
@@ -279,7 +281,7 @@ public class SoundManager : MonoBehaviour {
 		
 		if(isArrowToBuy)
 		{
-			if(playerCoins>selectedArrow*1500)
+			if(playerCoins>=selectedArrow*1500)
 			{
 				PlayerPrefs.SetInt("Coins",playerCoins-selectedArrow*1500);
 				popup.SetActive(true);
@@ -305,7 +307,7 @@ public class SoundManager : MonoBehaviour {
 		}
 		else
 		{
-			if(playerCoins>selectedBow*3700)
+			if(playerCoins>=selectedBow*3700)
 			{
 				PlayerPrefs.SetInt("Coins",playerCoins-selectedBow*3700);
 				

@@ -12,23 +12,25 @@ public GameObject[] arrows;
 	
 		// Reads the saved choice every frame, and a missing key shows arrows[0]. The array needs
 		// three entries.
-		if(PlayerPrefs.GetInt("arrowcloth")==0)
+		if(PlayerPrefs.GetInt("PlayerArrow")==0)
 		{
 			arrows[0].SetActive(true);
 			arrows[1].SetActive(false);	
+			arrows[2].SetActive(false);
 		}
 		
-		else if(PlayerPrefs.GetInt("arrowcloth")==1)
+		else if(PlayerPrefs.GetInt("PlayerArrow")==1)
 		{
 				arrows[1].SetActive(true);		
 			 arrows[2].SetActive(false);
 			arrows[0].SetActive(false);
 		}
 		
-		if(PlayerPrefs.GetInt("arrowcloth")==2)
+		if(PlayerPrefs.GetInt("PlayerArrow")==2)
 		{
 			arrows[2].SetActive(true);
 			 arrows[0].SetActive(false);
+			arrows[1].SetActive(false);
 		}
 			
 		
