@@ -33,10 +33,6 @@ namespace UnityEngine
 
     public abstract class Collider : Component
     {
-        public Vector3 center;
-
-        protected Vector3 worldCenter => transform.position + transform.rotation * center;
-
         /// <summary>Distance along the unit direction d to the surface, or -1 for none.</summary>
         internal abstract float Hit(Vector3 origin, Vector3 d);
     }
@@ -47,7 +43,7 @@ namespace UnityEngine
 
         internal override float Hit(Vector3 origin, Vector3 d)
         {
-            Vector3 l = origin - worldCenter;
+            Vector3 l = origin - transform.position;
             float b = Vector3.Dot(l, d), disc = b * b - Vector3.Dot(l, l) + radius * radius;
             if (disc < 0) return -1;
             float t = -b - (float)Math.Sqrt(disc);
@@ -65,7 +61,7 @@ namespace UnityEngine
             float near = float.NegativeInfinity, far = float.PositiveInfinity;
             for (int i = 0; i < 3; i++)
             {
-                float min = worldCenter[i] - size[i] / 2, max = worldCenter[i] + size[i] / 2;
+                float min = transform.position[i] - size[i] / 2, max = transform.position[i] + size[i] / 2;
                 if (Math.Abs(d[i]) < 1e-8f)
                 {
                     if (origin[i] < min || origin[i] > max) return -1;
