@@ -445,13 +445,14 @@ public class GameManager : MonoBehaviour {
     }
 
     // Level index 59 is the last of three 20-level terrains, so no Next button beyond it.
-    if (SeasonLevelNumber > 58 || EventLevelNumber > 58) {
+    if ((currentGameMode == "Season" && SeasonLevelNumber > 58) || (currentGameMode == "Events" && EventLevelNumber > 58)) {
       gameOverNextButton.SetActive (false);
     }
     }
 
     /// <summary>
-    /// Saves the next level index for Season and Events; contract hunts never advance progress.
+    /// Saves the next level index for Season and Events, staying on the last level once it is won;
+    /// contract hunts never advance progress.
     /// </summary>
     void unlockNextLevel()
     {
@@ -459,10 +460,10 @@ public class GameManager : MonoBehaviour {
     gameOverRestartButton.SetActive(false);
     
       if (currentGameMode == "Season") {
-        PlayerPrefs.SetInt ("SeasonLevelNumber", SeasonLevelNumber+1);
+        PlayerPrefs.SetInt ("SeasonLevelNumber", Mathf.Min (SeasonLevelNumber+1, SeasonEvents.Length-1));
       } 
       else if (currentGameMode == "Events") {
-        PlayerPrefs.SetInt ("EventsLevelNumber", EventLevelNumber+1);
+        PlayerPrefs.SetInt ("EventsLevelNumber", Mathf.Min (EventLevelNumber+1, HuntingEvents.Length-1));
       } 
 
     }

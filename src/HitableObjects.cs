@@ -51,11 +51,11 @@ public class HitableObjects : MonoBehaviour {
     public int calculateScore(float distance)
     {
         // A distance exactly on a band's edge, such as 0.5, scores the inner band.
-        if (distance > 0.625f)
+        if (distance > 0.65f)
         {
             return 10;
         }
-        else if (distance < 0.65f && distance > 0.57f)
+        else if (distance <= 0.65f && distance > 0.57f)
         {
             return 20;
         }

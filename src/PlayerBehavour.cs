@@ -134,11 +134,12 @@ public class PlayerBehavour : MonoBehaviour {
     }
 
     /// <summary>
-    /// Called by iTween when the flight finishes; hit keeps the target from the last raycast.
+    /// Called by iTween when the flight finishes; hit keeps the target from the last raycast, or none
+    /// when the ray hit nothing.
     /// </summary>
     void resetTimeScale()
     {
-      if(hit.transform.tag=="Hitable")
+      if(hit.transform!=null && hit.transform.tag=="Hitable")
       {
         _SM.PlayArrowHitSandBag();
          // Arrow and blood are parented to the target so they move with it.
@@ -154,16 +155,16 @@ public class PlayerBehavour : MonoBehaviour {
       // Game time returns from 0.001 to 1 over one real second, then ResetView runs.
       iTween.ValueTo(gameObject, iTween.Hash("from",0.001,"to",1f,"time",1f,"easetype",iTween.EaseType.linear,"onupdate","timeScaleCallBacl","oncomplete","ResetView","oncompletetarget",gameObject, "ignoretimescale", true));
       }
-      else if(hit.transform.tag=="Wood" || hit.transform.tag=="Terrain")
+      else if(hit.transform!=null && (hit.transform.tag=="Wood" || hit.transform.tag=="Terrain"))
       {
          iTween.ValueTo(gameObject, iTween.Hash("from",0.001,"to",1f,"time",1f,"easetype",iTween.EaseType.linear,"onupdate","timeScaleCallBacl","oncomplete","ResetView","oncompletetarget",gameObject, "ignoretimescale", true));
 
         _SM.PlayArrowHitWood();
         _GM.MissNotifier();
       }
-      else if(hit.transform.tag=="MissTrigger")
+      else
       {
-        // No time ramp for a miss trigger; the view resets at once.
+        // No time ramp for a miss trigger, another object or no hit at all; the view resets at once.
         _GM.MissNotifier();
         ResetView();
       }

@@ -185,6 +185,9 @@ public class GameTests
         Shoot(0, 2);
         Assert.Equal("Hunt Complete", Text("GameOverStatusText"));
         Assert.False(On("gameOverNextButton"));
+        gm.BackToMenu(true);
+        Engine.Step();
+        Assert.Equal("20/20", Text("HuntingSeasonLevelNumbers2"));
     }
 
     [Fact]
@@ -211,6 +214,18 @@ public class GameTests
         Assert.Equal("0", Text("GameOverRewardText"));
         Assert.Equal(600, PlayerPrefs.GetInt("Coins"));
         Assert.Equal(1, PlayerPrefs.GetInt("SeasonLevelNumber"));
+
+        gm.SeasonEvents[1].isWindActive = false;
+        gm.RestartGame();
+        Engine.Step();
+        GameObject.Find("Tree").tag = "Untagged";
+        Shoot(30, 25, 3.1f);
+        GameObject.Find("Sky").SetActive(false);
+        Shoot(-30, 3, 3.1f);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal("1", Text("ArrowsCountText"));
+        Engine.Step();
+        Assert.True(gm._CC.isZoomView);
     }
 
     [Fact]
