@@ -42,13 +42,13 @@ public class PlayerBehavour : MonoBehaviour {
     public void setupArrowsAndBows()
     {
     // The saved choice indexes must be within each object array.
-    int a = PlayerPrefs.GetInt("PlayerArrow", 0);
-    int b = PlayerPrefs.GetInt("PlayerBow", 0);
+    int playerArrow = PlayerPrefs.GetInt("PlayerArrow", 0);
+    int playerBow = PlayerPrefs.GetInt("PlayerBow", 0);
 
-    disableObject(BackBows, b);
-    disableObject(BowsInHand, b);
-    disableObject(ArrowsToShow, a);
-    disableObject(ArrowsInLeftHand, a);
+    disableObject(BackBows, playerBow);
+    disableObject(BowsInHand, playerBow);
+    disableObject(ArrowsToShow, playerArrow);
+    disableObject(ArrowsInLeftHand, playerArrow);
     }
 
     void disableObject(GameObject[] objs, int indexToActive)
@@ -109,7 +109,7 @@ public class PlayerBehavour : MonoBehaviour {
       _GM.ArrowsCountText.text=_GM.arrowsCount.ToString();
         _CC.isZoomView=false;        
         thisAnimator.Play("Recoil");
-        throwArrow =(GameObject)Instantiate(leftHandArrow.gameObject,leftHandArrow.position,leftHandArrow.rotation);
+        throwArrow =Instantiate(leftHandArrow.gameObject,leftHandArrow.position,leftHandArrow.rotation);
         throwArrow.tag="Arrow";
         
         throwArrow.transform.localScale=new Vector3(0.4f,0.4f,0.4f);
@@ -119,7 +119,7 @@ public class PlayerBehavour : MonoBehaviour {
 
         // Flight uses ignoretimescale so it still takes 3 s of real time while the game runs at
         // 0.001.
-        iTween.MoveTo(throwArrow,iTween.Hash("position",new Vector3(hit.point.x,hit.point.y,hit.point.z),"time",3.0f, "easetype", iTween.EaseType.easeInQuint,"oncomplete","resetTimeScale","oncompletetarget",gameObject, "ignoretimescale", true));
+        iTween.MoveTo(throwArrow,iTween.Hash("position",hit.point,"time",3.0f, "easetype", iTween.EaseType.easeInQuint,"oncomplete","resetTimeScale","oncompletetarget",gameObject, "ignoretimescale", true));
     
         iTween.RotateBy(throwArrow.transform.GetChild(0).gameObject, iTween.Hash("z",Random.Range(0.5f,2.5f),"time",2.95f, "easetype", iTween.EaseType.easeInQuint, "ignoretimescale", true));
           // Near-frozen game time gives the slow-motion shot; resetTimeScale ends it when the
@@ -144,9 +144,9 @@ public class PlayerBehavour : MonoBehaviour {
         _SM.PlayArrowHitSandBag();
          // Arrow and blood are parented to the target so they move with it.
          throwArrow.transform.parent=hit.transform;
-          GameObject g = Instantiate(bloodPrefab,hit.point,throwArrow.transform.rotation) as GameObject;
+          GameObject blood = Instantiate(bloodPrefab,hit.point,throwArrow.transform.rotation);
 
-          g.transform.parent=hit.transform;
+          blood.transform.parent=hit.transform;
 
         hit.transform.GetComponent<AnimalGotHit>().OnHit();
 
