@@ -153,11 +153,11 @@ public class PlayerBehavour : MonoBehaviour {
         
 
       // Game time returns from 0.001 to 1 over one real second, then ResetView runs.
-      iTween.ValueTo(gameObject, iTween.Hash("from",0.001,"to",1f,"time",1f,"easetype",iTween.EaseType.linear,"onupdate","timeScaleCallBacl","oncomplete","ResetView","oncompletetarget",gameObject, "ignoretimescale", true));
+      iTween.ValueTo(gameObject, iTween.Hash("from",0.001,"to",1f,"time",1f,"easetype",iTween.EaseType.linear,"onupdate","timeScaleCallBack","oncomplete","ResetView","oncompletetarget",gameObject, "ignoretimescale", true));
       }
       else if(hit.transform!=null && (hit.transform.tag=="Wood" || hit.transform.tag=="Terrain"))
       {
-         iTween.ValueTo(gameObject, iTween.Hash("from",0.001,"to",1f,"time",1f,"easetype",iTween.EaseType.linear,"onupdate","timeScaleCallBacl","oncomplete","ResetView","oncompletetarget",gameObject, "ignoretimescale", true));
+         iTween.ValueTo(gameObject, iTween.Hash("from",0.001,"to",1f,"time",1f,"easetype",iTween.EaseType.linear,"onupdate","timeScaleCallBack","oncomplete","ResetView","oncompletetarget",gameObject, "ignoretimescale", true));
 
         _SM.PlayArrowHitWood();
         _GM.MissNotifier();
@@ -170,7 +170,7 @@ public class PlayerBehavour : MonoBehaviour {
       }
     }
 
-    public void timeScaleCallBacl(float time)
+    public void timeScaleCallBack(float time)
     {
     Time.timeScale=time;
     }

@@ -187,11 +187,11 @@ public class SoundManager : MonoBehaviour {
 	void slowMotionAmbienceEffect()
 	{
 		// Tweens 0.3 to 1 over 4 seconds on unscaled time, so it runs at normal speed during slow
-		// motion. Each step calls timeScaleCallBacl by name, so the name must match.
-		iTween.ValueTo (gameObject, iTween.Hash ("from", 0.3, "to", 1f, "time", 4f, "easetype", iTween.EaseType.easeInQuint,"onupdate","timeScaleCallBacl","ignoretimescale", true));
+		// motion. Each step calls timeScaleCallBack by name, so the name must match.
+		iTween.ValueTo (gameObject, iTween.Hash ("from", 0.3, "to", 1f, "time", 4f, "easetype", iTween.EaseType.easeInQuint,"onupdate","timeScaleCallBack","ignoretimescale", true));
 	}
 	
-	void timeScaleCallBacl(float value)
+	void timeScaleCallBack(float value)
 	{
 		for(int i=0;i<ambience.Length;i++)
 			ambience[i].pitch = value;
