@@ -159,19 +159,19 @@ public class SoundManager : MonoBehaviour {
 	public void PlayArrowRelease()
 	{
 		if(soundStatus)
-			mainAudioSource.PlayOneShot(arrowRelease[(int)Random.Range(0,arrowRelease.Length)]);
+			mainAudioSource.PlayOneShot(arrowRelease[Random.Range(0,arrowRelease.Length)]);
 	}
 	
 	public void PlayArrowHitSandBag()
 	{
 		if(soundStatus)
-			mainAudioSource.PlayOneShot(arrowHitSandBag[(int)Random.Range(0,arrowHitSandBag.Length)]);
+			mainAudioSource.PlayOneShot(arrowHitSandBag[Random.Range(0,arrowHitSandBag.Length)]);
 	}
 	
 	public void PlayArrowHitWood()
 	{
 		if(soundStatus)
-			mainAudioSource.PlayOneShot(arrowHitWood[(int)Random.Range(0,arrowHitWood.Length)]);
+			mainAudioSource.PlayOneShot(arrowHitWood[Random.Range(0,arrowHitWood.Length)]);
 	}
 	
 	
@@ -179,7 +179,7 @@ public class SoundManager : MonoBehaviour {
 	{
 		if(soundStatus)
 		{
-			mainAudioSource.PlayOneShot(slowMotionSoundEffect[(int)Random.Range(0,slowMotionSoundEffect.Length)]);
+			mainAudioSource.PlayOneShot(slowMotionSoundEffect[Random.Range(0,slowMotionSoundEffect.Length)]);
 			slowMotionAmbienceEffect();
 		}
 	}
@@ -347,9 +347,9 @@ public class SoundManager : MonoBehaviour {
 				ArrowDetails.text = (selectedArrow*5).ToString()+"% more damage.";
 				if(selectedArrow != 0)
 				{
-				int ard = PlayerPrefs.GetInt("ArrowLock"+selectedArrow,0);
-				print(ard);
-				if(ard==1)
+				int arrowLock = PlayerPrefs.GetInt("ArrowLock"+selectedArrow,0);
+				print(arrowLock);
+				if(arrowLock==1)
 				{
 				
 					BuyOrSelectArrowButtons[0].SetActive(false);
@@ -359,7 +359,7 @@ public class SoundManager : MonoBehaviour {
 				{
 					BuyOrSelectArrowButtons[0].SetActive(true);
 					BuyOrSelectArrowButtons[1].SetActive(false);
-					ArrowAndBowBuyButtonText[0].text =string.Empty+(selectedArrow*1500).ToString();
+					ArrowAndBowBuyButtonText[0].text =(selectedArrow*1500).ToString();
 				}
 				}
 				else
@@ -380,8 +380,8 @@ public class SoundManager : MonoBehaviour {
 				if(selectedArrow != 0)
 				{
 					print(selectedArrow);
-				int ard = PlayerPrefs.GetInt("ArrowLock"+selectedArrow,0);
-				if(ard==1)
+				int arrowLock = PlayerPrefs.GetInt("ArrowLock"+selectedArrow,0);
+				if(arrowLock==1)
 				{
 					BuyOrSelectArrowButtons[0].SetActive(false);
 					BuyOrSelectArrowButtons[1].SetActive(true);
@@ -390,7 +390,7 @@ public class SoundManager : MonoBehaviour {
 				{
 					BuyOrSelectArrowButtons[0].SetActive(true);
 					BuyOrSelectArrowButtons[1].SetActive(false);
-					ArrowAndBowBuyButtonText[0].text =string.Empty+(selectedArrow*1500).ToString();
+					ArrowAndBowBuyButtonText[0].text =(selectedArrow*1500).ToString();
 				}
 				}
 				else
@@ -418,9 +418,9 @@ public class SoundManager : MonoBehaviour {
 				BowDetails.text = (selectedBow*3).ToString()+"% more power and damage.";
 				if(selectedBow != 0)
 				{
-				int abd = PlayerPrefs.GetInt("BowLock"+selectedBow,0);
+				int bowLock = PlayerPrefs.GetInt("BowLock"+selectedBow,0);
 				
-				if(abd==1)
+				if(bowLock==1)
 				{	
 					BuyOrSellBowButtons[0].SetActive(false);
 					BuyOrSellBowButtons[1].SetActive(true);
@@ -429,7 +429,7 @@ public class SoundManager : MonoBehaviour {
 				{
 					BuyOrSellBowButtons[0].SetActive(true);
 					BuyOrSellBowButtons[1].SetActive(false);
-					ArrowAndBowBuyButtonText[1].text =string.Empty+(selectedBow*3700).ToString();
+					ArrowAndBowBuyButtonText[1].text =(selectedBow*3700).ToString();
 				}
 				}
 				else
@@ -449,8 +449,8 @@ public class SoundManager : MonoBehaviour {
 				BowDetails.text = (selectedBow*3).ToString()+"% more power and damage.";
 				if(selectedBow != 0)
 				{
-				int abd = PlayerPrefs.GetInt("BowLock"+selectedBow,0);
-				if(abd==1)
+				int bowLock = PlayerPrefs.GetInt("BowLock"+selectedBow,0);
+				if(bowLock==1)
 				{
 					BuyOrSellBowButtons[0].SetActive(false);
 					BuyOrSellBowButtons[1].SetActive(true);
@@ -459,7 +459,7 @@ public class SoundManager : MonoBehaviour {
 				{
 					BuyOrSellBowButtons[0].SetActive(true);
 					BuyOrSellBowButtons[1].SetActive(false);
-					ArrowAndBowBuyButtonText[1].text =string.Empty+(selectedBow*3700).ToString();
+					ArrowAndBowBuyButtonText[1].text =(selectedBow*3700).ToString();
 				}
 				}
 				else
