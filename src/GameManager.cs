@@ -351,11 +351,11 @@ public class GameManager : MonoBehaviour {
       if(isGamePlay)
       {  
         // Elapsed seconds of game time, so a paused Time.timeScale of 0 also stops the meter.
-        float a = Time.time - timeToHunt;
+        float elapsed = Time.time - timeToHunt;
         // The meter fills over 45 seconds and stays full after that, e.g. 36 s gives 0.8.
-        if (a < 45)
+        if (elapsed < 45)
         {
-          HuntTimerFillImage.fillAmount = a / 45f;
+          HuntTimerFillImage.fillAmount = elapsed / 45f;
         }
 
         // Past 80% (36 s) the animal escapes once; isAlertMeterOn prevents repeating each frame.
@@ -374,8 +374,7 @@ public class GameManager : MonoBehaviour {
 
     public void GameOver()
     {    
-    // a is the coin reward for this hunt.
-    int a=0;
+    int reward=0;
 
   isGamePlay=false;
   _SM.stopAlertMusic();
@@ -388,7 +387,7 @@ public class GameManager : MonoBehaviour {
     gameOverRestarButton.SetActive(true);
     GameOverStatusText.text ="Hunt Failed";
     _SM.PlayLevelFailed();
-    a=0;
+    reward=0;
     gameOverMenuButton.SetActive(true);
     gameOverRestartButton.SetActive(true);
     }
@@ -405,7 +404,7 @@ public class GameManager : MonoBehaviour {
 
       unlockNextLevel();
 
-      a = _lvl.reward;
+      reward = _lvl.reward;
 
     }
     else {
@@ -419,7 +418,7 @@ public class GameManager : MonoBehaviour {
 
         unlockNextLevel();
 
-        a = _lvl.reward;
+        reward = _lvl.reward;
       }
       else {
         GameOverStatusText.text ="Hunt Failed";
@@ -427,14 +426,14 @@ public class GameManager : MonoBehaviour {
         gameOverNextButton.SetActive(false);
         gameOverRestarButton.SetActive(true);
         // A kill on the wrong body part still pays 50 coins.
-        a = 50;
+        reward = 50;
       }
     }
     }
 
         // The reward is added to the saved balance, which the shop may have changed since the menu.
-        PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 300)+a);
-    GameOverRewardText.text = a.ToString();
+        PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 300)+reward);
+    GameOverRewardText.text = reward.ToString();
 
     GameOverScreen.SetActive(true);
 
