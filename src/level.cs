@@ -34,7 +34,6 @@ public class level : MonoBehaviour {
 		if(isWindActive)
 		{
 		}
-		GameObject _TO = Instantiate(TargetObjects,transform.position,TargetObjects.transform.rotation);
-		_GM._animal = _TO.GetComponent<AnimalBehavour>();
+		_GM._animal = Instantiate(TargetObjects,transform.position,TargetObjects.transform.rotation).GetComponent<AnimalBehavour>();
 	}
 }

@@ -8,8 +8,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test opens the example's scene 0 and plays a job with the calls that the example's commands
-/// make: button methods, Engine.KeyUp, Engine.Drag and Engine.Run.
+/// Each test opens the example's scene 0 and plays a part of the game with the calls that the
+/// example's commands make: button methods, Engine.KeyUp, Engine.Drag and Engine.Run.
 /// </summary>
 public class GameTests
 {

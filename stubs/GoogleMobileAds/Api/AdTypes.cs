@@ -1,5 +1,5 @@
 // Empty stand-ins for the ad service's types that IBannerClient's signatures name; the ad service is
-// not rebuilt and no job of the game calls it.
+// not rebuilt and nothing in the game calls it.
 namespace GoogleMobileAds.Api
 {
     public class AdSize { }
